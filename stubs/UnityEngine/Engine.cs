@@ -119,11 +119,11 @@ namespace UnityEngine
 
 		internal static void Toggle(GameObject g, bool on)
 		{
-			if (on)
-				foreach (Component c in g.components.ToArray())
+			foreach (Component c in g.components.ToArray())
+				if (on)
 					Enable(c);
-			else
-				Send(g, "OnDisable");
+				else if (c is MonoBehaviour b && b.enabled)
+					Call(b, "OnDisable");
 			foreach (Transform child in g.transform)
 				if (child.gameObject.activeSelf)
 					Toggle(child.gameObject, on);
