@@ -78,6 +78,8 @@ public class Player : MonoBehaviour
 		
 		// A tap during braking doesn't queue a second turn. isGoingLeft only picks the smoke puff;
 		// the heading flips in UpdateWithoutTilt.
+		if (isChangingDirection)
+			return;
 		isChangingDirection = true;
 		if (isGoingLeft)
 		{

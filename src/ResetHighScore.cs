@@ -25,7 +25,7 @@ public class ResetHighScore : MonoBehaviour {
 				PlayAgainSc cpas = go[i].GetComponent<PlayAgainSc>();
 				string value = cpas.buttonValue + "/HighScore";
 				DORMEZOPlayerPrefsWrapperSc.SetValue(value, 0);
-				value = GameLoop.playerPrefabName + "/GCHighScore";
+				value = cpas.buttonValue + "/GCHighScore";
 				DORMEZOPlayerPrefsWrapperSc.SetValue(value, 0);
 			}
 		}

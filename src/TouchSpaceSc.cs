@@ -8,6 +8,7 @@ public class TouchSpaceSc : MonoBehaviour {
 	public delegate void ClickAction();
 	public static event ClickAction OnPress;
 	public static event ClickAction OnRelease;
+	static int _releaseFrame = -1;
 	private bool isHitCollider()
 	{
 
@@ -39,9 +40,10 @@ public class TouchSpaceSc : MonoBehaviour {
 				OnPress();
 			}
 		}
-		// Release fires wherever the pointer is, unlike press.
-		if (Input.GetMouseButtonUp(0)) 
+		// Release fires wherever the pointer is, unlike press, and once a frame, however many TouchSpaceSc there are.
+		if (Input.GetMouseButtonUp(0) && _releaseFrame != Time.frameCount) 
 		{
+			_releaseFrame = Time.frameCount;
 			if (OnRelease != null)
 			{
 				OnRelease();

@@ -19,7 +19,6 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> _methods = new Dictionary<(Type, string), MethodInfo>();
 		static HashSet<(int, int)> _touching = new HashSet<(int, int)>();
 		static BoxCollider2D _pressed;
-		static int _frame;
 
 		public static void AddPrefab(string path, Func<GameObject> build) => prefabs[path] = new Prefab { build = build };
 
@@ -59,7 +58,7 @@ namespace UnityEngine
 				Call(b, "Update");
 			foreach (var r in _routines.ToArray())
 			{
-				if (r.owner && (r.frame == _frame || Time.time < r.at))
+				if (r.owner && (r.frame == Time.frameCount || Time.time < r.at))
 					continue;
 				_routines.Remove(r);
 				if (r.owner)
@@ -67,7 +66,7 @@ namespace UnityEngine
 			}
 			Triggers();
 			Time.time += Time.deltaTime;
-			_frame++;
+			Time.frameCount++;
 		}
 
 		// The objects of the scene, but for those kept by DontDestroyOnLoad, make way for the next one.
@@ -132,7 +131,7 @@ namespace UnityEngine
 		internal static void Step(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine.MoveNext())
-				_routines.Add((owner, routine, Time.time + (routine.Current is WaitForSeconds w ? w.seconds : 0), _frame));
+				_routines.Add((owner, routine, Time.time + (routine.Current is WaitForSeconds w ? w.seconds : 0), Time.frameCount));
 		}
 
 		static void Triggers()

@@ -77,6 +77,7 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
+		public static int frameCount { get; internal set; }
 	}
 
 	public static class Input
