@@ -21,7 +21,7 @@ public class Obstacle : MonoBehaviour {
 			{
 				// Recycled to the top: with maxObs 5 it reappears at y 400, at a random x within
 				// ±obstacleRange*10.
-				transform.position = new Vector3(Random.Range(-GameLoop.Instance.obstacleRange*10, GameLoop.Instance.obstacleRange*10),
+				transform.position = new Vector3(Random.Range(-GameLoop.Instance.obstacleRange*GameLoop.PIXELS_2_UNITS_RATE, GameLoop.Instance.obstacleRange*GameLoop.PIXELS_2_UNITS_RATE),
 				                                 100*(GameLoop.Instance.maxObs-1), 0);
 			}
 		}
