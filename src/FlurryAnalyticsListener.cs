@@ -10,6 +10,6 @@ public class FlurryAnalyticsListener : UnityEngine.MonoBehaviour
 		// retained.
 		FlurryAnalyticsAgent.RetainGameObject(ref _instanceFound, this.gameObject);
 		
-		var flurry = FlurryAnalytics.Instance();
+		FlurryAnalytics.Instance();
 	}
 }

@@ -141,9 +141,8 @@ public class GameLoop : MonoBehaviour
 	private void SendAnalytics()
 	{
 		// Log How Long this player level took to complete - Using character name in string name
-		string skinName = playerPrefabName;
 		// The event name includes the character, so each skin gets its own duration metric.
-		string eventName = skinName + "_Game_Duration";
+		string eventName = playerPrefabName + "_Game_Duration";
 		DORMEZOFlurrySc.LogTimedEvent(eventName);
 	}
     #endregion
