@@ -38,10 +38,10 @@ public class GameOverPanelSc : MonoBehaviour
 		_highScoreTxt = transform.Find("HighScore").GetComponent<TextMesh>();
 		DORMEZOFlurrySc.LogEvent("GameOver");
 
-		GameObject _tmpGameObject = GameObject.Find("GameOverLowerPanel");
-		if(_tmpGameObject)
+		GameObject lowerPanel = GameObject.Find("GameOverLowerPanel");
+		if(lowerPanel)
 		{
-			_golp = _tmpGameObject.GetComponent<GameOverLowerPanelSc>();
+			_golp = lowerPanel.GetComponent<GameOverLowerPanelSc>();
 		}
 		if(! _audio)
 		{
@@ -104,12 +104,12 @@ public class GameOverPanelSc : MonoBehaviour
 		retryBtn.SetActive(true);
 		// The count-up lasts 0.1 s per point, capped at 10 s. For example, a score of 37 takes 3.7
 		// s and a score of 250 takes 10 s.
-		float pauseTime = GameLoop.Instance.Score*0.1f;
-		if( pauseTime>10.0f)
+		float countUpTime = GameLoop.Instance.Score*0.1f;
+		if( countUpTime>10.0f)
 		{
-			pauseTime = 10;
+			countUpTime = 10;
 		}
-		LeanTween.value(gameObject, UpdateScore, 0, GameLoop.Instance.Score, pauseTime).setOnComplete(OnScoreAnimComplete);
+		LeanTween.value(gameObject, UpdateScore, 0, GameLoop.Instance.Score, countUpTime).setOnComplete(OnScoreAnimComplete);
 
 	}
 	void UpdateScore(float value)
@@ -154,19 +154,19 @@ public class GameOverPanelSc : MonoBehaviour
 	void SendAnalytics()
 	{
 		string playerPrefabName = GameLoop.playerPrefabName;
-		string clickString =   playerPrefabName + "_Game_Column_Count";
+		string eventName =   playerPrefabName + "_Game_Column_Count";
 		string usageString;
 		usageString = GameLoop.Instance.Score.ToString();
 		// Every score of 50 or more is reported as the single value "50+".
 		if(GameLoop.Instance.Score >= 50)
 			usageString="50+";
-		DORMEZOFlurrySc.LogEvent(clickString, 
+		DORMEZOFlurrySc.LogEvent(eventName, 
 		                     new Dictionary<string, string>()
 		                     {
 			{"Completed", usageString},
 		});
 		
-		clickString =   playerPrefabName + "_Game_Duration";
-		DORMEZOFlurrySc.EndTimedEvent(clickString, null);
+		eventName =   playerPrefabName + "_Game_Duration";
+		DORMEZOFlurrySc.EndTimedEvent(eventName, null);
 	}
 }
