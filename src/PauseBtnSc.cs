@@ -4,7 +4,7 @@ public class PauseBtnSc : MonoBehaviour {
 
 	void OnMouseUpAsButton()
 	{
-		// Only raises the flag; Player.Update checks it each frame and stops moving.
+		// The IsPaused setter stops time and shows the pause overlay; Player.Update stops moving.
 		GameLoop.Instance.IsPaused = true;
 
 	}
